@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Sets the z angle from total time; a frequency of 90 turns a quarter circle per second.
+/// </summary>
+public class RotateWithTime : MonoBehaviour {
+
+    public float frequency;
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        Vector3 rot = new Vector3(0f, 0f, 0f);
+        rot = transform.localEulerAngles;
+        // Based on scaled time, so rotation stops during pause.
+        rot.z = Time.time * frequency;
+        transform.localEulerAngles = rot;
+	}
+}
