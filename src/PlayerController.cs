@@ -125,6 +125,8 @@ public class PlayerController : MonoBehaviour {
         // to swinger.
         player.transform.position = new Vector3(    center_Vec.x - distance * Mathf.Cos(angle_Current),
                                                     center_Vec.y - distance * Mathf.Sin(angle_Current), 0);
+        //ends the bounce after time_Bounce and keeps its effect on the player
+        DoBounceSpeedUp(false);
         trajectory.transform.position = center_Vec;
         // The trajectory ring scales with the ratio to the starting radius; at twice the start
         // distance it draws at scale 2.

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns a bounce animation when the player enters this wall's trigger.
+/// Spawns a bounce animation and bounces the player's speed up when the player enters this wall's
+/// trigger.
 /// </summary>
 public class WallCollision : MonoBehaviour
 {
@@ -25,6 +26,7 @@ public class WallCollision : MonoBehaviour
         if(other.CompareTag("Player"))
         {
             GameObject temp_Anim = Instantiate(anim_Bounce);
+            GameObject.Find("GameController").GetComponent<PlayerController>().DoBounceSpeedUp(true);
             
         }
     }
