@@ -82,10 +82,10 @@ public class GameScene : Scene {
         // The play area.
         GameObject swinger_List = Obj("Swingers");
         GameObject start_Swinger = Swinger("Swinger", swinger_List, 0f, 0f);
-        Vector2[] swinger_Marks = { new Vector2(0f, 3.5f), new Vector2(-3f, 2f), new Vector2(3f, 2f), new Vector2(-3f, -2.5f), new Vector2(3f, -2.5f), new Vector2(0f, -4f), new Vector2(-2.5f, 5.5f), new Vector2(2.5f, 5.5f) };
+        Vector2[] swinger_Marks = { new Vector2(0f, 3f), new Vector2(-2.6f, 4.5f), new Vector2(-2.6f, 1.5f), new Vector2(2.6f, 4.5f), new Vector2(2.6f, 1.5f), new Vector2(-2.6f, -2f), new Vector2(2.6f, -2f), new Vector2(0f, -3.5f) };
         GameObject[] marks = new GameObject[12];
         for (int i = 0; i < 8; i++) marks[i] = Obj("SwingerStart" + (i + 1), swinger_List, swinger_Marks[i].x, swinger_Marks[i].y);
-        Vector2[] power_Marks = { new Vector2(0f, 1.2f), new Vector2(0f, 4.5f), new Vector2(-3.5f, 3f), new Vector2(3.5f, -3.5f) };
+        Vector2[] power_Marks = { new Vector2(0f, 1.2f), new Vector2(1f, 3f), new Vector2(-2.6f, 5.5f), new Vector2(-2.6f, 0.5f) };
         for (int i = 0; i < 4; i++) marks[8 + i] = Obj("PowerUpStart" + (i + 1), swinger_List, power_Marks[i].x, power_Marks[i].y);
         GameObject player = Player("Player", null, -1.5f, 0f);
         GameObject power_Ups = Obj("PowerUps");
