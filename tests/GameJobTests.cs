@@ -129,4 +129,159 @@ public class GameJobTests {
         r.Wait(3.1f);
         Assert.True(swinger == null, "the grabbed swinger is mortal now");
     }
+
+    [Fact]
+    public void Job07_PowerUpSpawning_FarHalfBatchesAndSpecialsWithTutorialsOnce() {
+        Runner r = Play.Run();
+        r.FinishTutorial();
+        GameObject powerUps = GameObject.Find("PowerUps");
+        for (int i = 1; i <= 12; i++) {
+            for (int k = 0; k < 5 && Play.Child(powerUps, "PowerUp") == null; k++) r.Wait(0.02f);
+            GameObject next = Play.Child(powerUps, "PowerUp");
+            Assert.True(next.transform.position.y * r.G().Power_Ups.player_Pos_Current.y <= 0f, "placed in the half away from the player");
+            if (i == 5) Assert.Equal(2, Enumerable.Range(0, powerUps.transform.childCount).Count(k => powerUps.transform.GetChild(k).CompareTag("PowerDown")));
+            if (i == 5) Assert.Equal("PowerDown", r.TutorialShown().name);
+            if (i == 8) Assert.NotNull(Play.Child(powerUps, "PowerUpVortex"));
+            if (i == 12) Assert.NotNull(Play.Child(powerUps, "PowerUpFlipper"));
+            if (i == 12) Assert.Equal("PowerUpFlipper", r.TutorialShown().name);
+            r.Sweep();
+        }
+    }
+
+    static int SweepDelta(Runner r, string tag) {
+        int before = r.PC().score_Current;
+        r.Sweep(tag);
+        return r.PC().score_Current - before;
+    }
+
+    [Fact]
+    public void Job08_Pickups_ScoreEffectsAndSounds() {
+        Runner r = Play.Run();
+        GameObject cam = r.G().Camera.gameObject, score = GameObject.Find("Score");
+        Assert.Equal(1, SweepDelta(r, "PowerUp"));
+        r.Wait(0.1f);
+        Assert.True(score.transform.localScale.x > 1f && cam.GetComponent<Bloom>().bloomIntensity > 0.5f);
+        Assert.Equal(score.GetComponent<ScoreAnim>().color_Inc, score.transform.GetChild(0).GetComponent<Text>().color);
+        Assert.True(GameObject.Find("PowerUpSound").GetComponent<AudioSource>().isPlaying);
+        r.Wait(0.6f);
+        Assert.Equal(0.5f, cam.GetComponent<Bloom>().bloomIntensity);
+        for (int i = 0; i < 15; i++) r.Sweep();
+        Assert.Equal(-5, SweepDelta(r, "PowerDown"));
+        r.Wait(0.1f);
+        Assert.Equal(score.GetComponent<ScoreAnim>().color_Dic, score.transform.GetChild(0).GetComponent<Text>().color);
+        Assert.True(score.transform.localScale.x < 1f && GameObject.Find("PowerDownSound").GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(10, SweepDelta(r, "PowerUpVortex"));
+        r.Wait(0.2f);
+        Assert.NotEqual(0f, cam.GetComponent<UnityStandardAssets.ImageEffects.Vortex>().angle);
+        Assert.NotEqual(1f, r.G().Music.transform.GetChild(0).GetComponent<AudioSource>().pitch);
+        Assert.Equal(30, SweepDelta(r, "PowerUpFlipper"));
+        r.Wait(0.1f);
+        Assert.True(cam.transform.localEulerAngles.z > 0f && cam.GetComponent<MotionBlur>().enabled);
+        r.Wait(0.5f);
+        Assert.True(cam.GetComponent<ColorCorrectionCurves>().enabled);
+        Assert.Equal(180f, cam.transform.localEulerAngles.z, 1);
+    }
+
+    [Fact]
+    public void Job09_Difficulty_EveryTenFasterAndShorterEveryTwentyBackground() {
+        Runner r = Play.Run();
+        PlayerController pc = r.PC();
+        for (int i = 0; i < 10; i++) r.Sweep();
+        Assert.Equal(2.8f, Mathf.Abs(pc.rotation_Vel), 3);
+        Assert.Equal(2.75f, pc.swinger_Death_Time, 3);
+        BackgroundControl background = r.G().Camera.GetComponent<BackgroundControl>();
+        Assert.Equal(background.color_List[0], r.G().Camera.backgroundColor);
+        for (int i = 0; i < 10; i++) r.Sweep();
+        Assert.Equal(background.color_List[1], r.G().Camera.backgroundColor);
+        r.Do("key escape");
+        r.Do("press play");
+        Assert.Equal(background.color_List[0], r.G().Camera.backgroundColor);
+    }
+
+    [Fact]
+    public void Job10_SwingerSpawning_FillsToMaxApartWithCurrentDeathTime() {
+        Runner r = Play.Run();
+        r.FinishTutorial();
+        r.Wait(0.04f);
+        Transform list = GameObject.Find("Swingers").transform;
+        Assert.Equal(12, list.childCount);
+        for (int i = 9; i < 12; i++) {
+            Transform swinger = list.GetChild(i);
+            Assert.Equal(r.PC().swinger_Death_Time, swinger.GetComponent<DestroyAfterClick>().death_Time);
+            for (int k = 0; k < 12; k++)
+                if (k != i) Assert.True(Vector3.Distance(swinger.position, list.GetChild(k).position) >= 2f);
+            Assert.Contains(Engine.Objects, o => o.name == "SpawnAnim(Clone)" && Vector3.Distance(o.transform.position, swinger.position) < 1e-3f);
+        }
+    }
+
+    [Fact]
+    public void Job11_Obstacles_PlacedShownRemovedAndDeadly() {
+        Runner r = Play.Run();
+        GameObject list = GameObject.Find("Obstacles");
+        r.Sweep();
+        r.Sweep();
+        r.Sweep();
+        Assert.Contains("\"tutNumNotDone\":1", r.Saved());
+        GameObject obstacle = list.transform.GetChild(0).gameObject;
+        Assert.False(obstacle.GetComponent<Collider2D>().enabled || obstacle.transform.GetChild(0).gameObject.activeSelf);
+        r.Sweep();
+        Assert.True(obstacle.GetComponent<Collider2D>().enabled && obstacle.transform.GetChild(1).gameObject.activeSelf);
+        for (int i = 0; i < 4; i++) r.Sweep();
+        Assert.True(obstacle == null);
+        obstacle = list.transform.GetChild(0).gameObject;
+        r.Sweep();
+        obstacle.transform.position = r.PC().player.transform.position;
+        r.Wait(0.04f);
+        Assert.True(r.PC().player == null);
+        r.Wait(1.6f);
+        Assert.Equal(StateControl.State.End, r.State());
+    }
+
+    static void MoveOntoPlayer(Runner r, string name) {
+        GameObject go = GameObject.Find(name);
+        Vector3 home = go.transform.position;
+        go.transform.position = r.PC().player.transform.position;
+        r.Wait(0.04f);
+        go.transform.position = home;
+        r.Wait(0.04f);
+    }
+
+    [Fact]
+    public void Job12_BoundaryAndWalls_BoundaryKillsBounceSpeedsUpSecondBounceKills() {
+        Runner r = Play.Run();
+        MoveOntoPlayer(r, "WallLeft");
+        Assert.Equal(3.75f, r.PC().rotation_Vel, 3);
+        Assert.True(r.G().Bounce_Effect.activeSelf);
+        r.Wait(1.6f);
+        Assert.Equal(2.5f, r.PC().rotation_Vel, 3);
+        Assert.False(r.G().Bounce_Effect.activeSelf);
+        MoveOntoPlayer(r, "WallRight");
+        Assert.NotNull(r.PC().player);
+        MoveOntoPlayer(r, "WallLeft");
+        Assert.True(r.PC().player == null);
+        r.Wait(1.6f);
+        Assert.Equal(StateControl.State.End, r.State());
+        r.Do("press replay");
+        MoveOntoPlayer(r, "BoundaryTop");
+        Assert.True(r.PC().player == null);
+    }
+
+    [Fact]
+    public void Job13_TutorialInPlay_PausesShowsPlayAfterDelayThenCountsDown() {
+        Runner r = Play.Run();
+        r.Sweep();
+        r.Sweep();
+        Play.Child(GameObject.Find("PowerUps"), "PowerUp").transform.position = GameObject.Find("CollectLine").transform.position;
+        r.Wait(0.04f);
+        Assert.Equal("Cross", r.TutorialShown().name);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("the button ok is not shown", r.Do("press ok"));
+        r.Wait(1.5f);
+        Assert.Equal("pressed ok", r.Do("press ok"));
+        Assert.Equal(StateControl.State.Countdown, r.State());
+        Assert.Equal("3", Play.Text(r.G().Countdown));
+        r.Wait(3.1f);
+        Assert.Equal(StateControl.State.Playing, r.State());
+        Assert.Equal(1f, Time.timeScale);
+    }
 }
