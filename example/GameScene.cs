@@ -255,6 +255,7 @@ public class GameScene : Scene {
             Input.Hold(KeyCode.Escape, true);
             Engine.Step();
             Input.Hold(KeyCode.Escape, false);
+            if (!Application.quitRequested) Engine.Step();
             return "back key pressed";
         }
         return null;

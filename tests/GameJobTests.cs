@@ -284,4 +284,152 @@ public class GameJobTests {
         Assert.Equal(StateControl.State.Playing, r.State());
         Assert.Equal(1f, Time.timeScale);
     }
+
+    [Fact]
+    public void Job14_Pause_FreezesAndResumesAfterCountdown() {
+        Runner r = Play.Run();
+        r.Do("press pause");
+        Assert.Equal(StateControl.State.Paused, r.State());
+        Vector3 at = r.PC().player.transform.position;
+        r.Wait(1f);
+        Assert.Equal(at, r.PC().player.transform.position);
+        r.Do("press pause");
+        Assert.Equal(StateControl.State.Countdown, r.State());
+        r.Wait(3.1f);
+        Assert.Equal(StateControl.State.Playing, r.State());
+        Assert.Equal(1f, Time.timeScale);
+        r.Do("press freeze");
+        Assert.Equal(0f, Time.timeScale);
+        r.Do("press freeze");
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void Job15_Mute_TogglesEverySourceAndBothButtons() {
+        Runner r = Play.Game();
+        r.Do("press mute");
+        AudioSource track = r.G().Music.transform.GetChild(0).GetComponent<AudioSource>();
+        Assert.True(track.mute && r.G().Warning_Sound.mute);
+        Assert.Equal("SoundOff", GameObject.Find("MuteButton").GetComponent<Image>().sprite.name);
+        r.Do("press play");
+        r.Do("press tutorial-play");
+        Assert.Equal("SoundOff", GameObject.Find("MuteButton").GetComponent<Image>().sprite.name);
+        r.Do("press mute");
+        Assert.False(track.mute || r.G().Warning_Sound.mute);
+        Assert.Equal("SoundOn", GameObject.Find("MuteButton").GetComponent<Image>().sprite.name);
+    }
+
+    static void Crash(Runner r) {
+        MoveOntoPlayer(r, "BoundaryTop");
+        r.Wait(1.6f);
+        Assert.Equal(StateControl.State.End, r.State());
+    }
+
+    [Fact]
+    public void Job16_Ads_BannerAtStartGameOverAdAfterPause() {
+        Runner r = Play.Game(Play.TutorialDone);
+        Assert.Equal("bottom", HZBannerAd.position);
+        Assert.False(HZVideoAd.IsAvailable());
+        r.Do("press play");
+        Assert.True(HZVideoAd.IsAvailable() && HZInterstitialAd.IsAvailable() && HZIncentivizedAd.IsAvailable());
+        Crash(r);
+        Assert.Empty(HeyzapAds.shown);
+        r.Wait(61f);
+        r.Do("press replay");
+        Crash(r);
+        Assert.Equal(new[] { "video" }, HeyzapAds.shown);
+        r.Wait(61f);
+        r.Do("press replay");
+        HZVideoAd.Show();
+        Crash(r);
+        Assert.Equal("interstitial", HeyzapAds.shown.Last());
+    }
+
+    [Fact]
+    public void Job17_Continue_CompletedRewardedAdContinuesTheRun() {
+        Runner r = Play.Game(Play.TutorialDone);
+        r.Wait(61f);
+        r.Do("press play");
+        for (int i = 0; i < 5; i++) r.Sweep();
+        Crash(r);
+        Assert.True(r.G().Continue_Button.activeSelf);
+        r.Do("press continue");
+        Assert.Equal("incentivized", HeyzapAds.onScreen);
+        r.Do("ad complete");
+        Assert.Equal(StateControl.State.Playing, r.State());
+        Assert.Equal(5, r.PC().score_Current);
+        Assert.NotNull(r.PC().player);
+        Assert.Equal(Vector3.zero, r.PC().swinger_Current.transform.position);
+        Assert.Equal(0, GameObject.Find("Obstacles").transform.childCount);
+        GameObject swinger = r.PC().swinger_Current;
+        r.Wait(3.1f);
+        Assert.True(swinger == null, "the continued start swinger is mortal");
+    }
+
+    [Fact]
+    public void Job18_BackKey_MenuFromPlayQuitFromStart() {
+        Runner r = Play.Run();
+        r.Do("key escape");
+        Assert.Equal(StateControl.State.Start, r.State());
+        Assert.False(Application.quitRequested);
+        r.Do("key escape");
+        Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void Job19_SavedData_ReadBackAtNextStart() {
+        Runner r = Play.Run();
+        r.Sweep();
+        r.Sweep();
+        Crash(r);
+        Assert.Equal("{\"highScore\":2,\"tutNumNotDone\":0}", r.Saved());
+        r = Runner.Start("game", Application.persistentDataPath, 1);
+        Assert.Equal("2", Play.ChildText("HighScore"));
+        r.Do("press play");
+        Assert.Equal(StateControl.State.Playing, r.State());
+    }
+
+    [Fact]
+    public void Job20_ScreenFit_PillarboxesAWideScreen() {
+        Runner r = Play.Game();
+        Assert.Equal(1f, r.G().Camera.rect.height, 3);
+        Engine.Reset();
+        UnityEngine.Screen.width = 1020;
+        UnityEngine.Screen.height = 1020;
+        GameScene scene = new GameScene();
+        scene.Build();
+        Engine.Step();
+        Assert.Equal(0.588f, scene.Camera.rect.width, 3);
+        Assert.Equal(0.206f, scene.Camera.rect.x, 3);
+    }
+
+    [Fact]
+    public void Job21_Cursor_HiddenFollowsAndClickPulses() {
+        Runner r = Play.Run();
+        Assert.False(UnityEngine.Cursor.visible);
+        Assert.Equal(CursorLockMode.Confined, UnityEngine.Cursor.lockState);
+        r.Tap(1f, 2f);
+        Assert.Equal(1f, r.G().Cursor_Object.transform.position.x, 3);
+        Assert.Equal(2f, r.G().Cursor_Object.transform.position.y, 3);
+        Assert.Equal("ClickAnim(Clone)", r.G().Cursor_Object.transform.GetChild(1).name);
+        r.Wait(0.1f);
+        Assert.True(r.G().Finger.transform.localScale.x < 0.3f);
+    }
+
+    [Fact]
+    public void Job22_SmallEffects_RotateDestroyAndFlash() {
+        Runner r = Play.Run();
+        r.Wait(0.5f);
+        Assert.Equal(Time.time * 90f % 360f, Play.Child(GameObject.Find("PowerUps"), "PowerUp").transform.localEulerAngles.z, 1);
+        r.Sweep();
+        GameObject anim = GameObject.Find("PickUpAnim(Clone)");
+        r.Wait(0.6f);
+        Assert.True(anim == null);
+        r.FinishTutorial();
+        r.Wait(1.6f);
+        SpriteRenderer fill = GameObject.Find("WarningFill").GetComponent<SpriteRenderer>();
+        float alpha = fill.color.a;
+        r.Wait(0.1f);
+        Assert.NotEqual(alpha, fill.color.a);
+    }
 }
