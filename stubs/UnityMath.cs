@@ -78,7 +78,7 @@ namespace UnityEngine {
             }
         }
 
-        static float Wrap(float a) { a %= 360f; if (a < 0f) a += 360f; return (float)Math.Round(a, 4) % 360f; }
+        static float Wrap(float a) { a %= 360f; if (a < 0f) a += 360f; return (float)Math.Round(a, 4) % 360f + 0f; }
 
         public static Quaternion LookRotation(Vector3 forward) {
             Vector3 f = forward.normalized;
