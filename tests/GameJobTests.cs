@@ -319,7 +319,7 @@ public class GameJobTests {
         Assert.Equal("SoundOn", GameObject.Find("MuteButton").GetComponent<Image>().sprite.name);
     }
 
-    static void Crash(Runner r) {
+    internal static void Crash(Runner r) {
         MoveOntoPlayer(r, "BoundaryTop");
         r.Wait(1.6f);
         Assert.Equal(StateControl.State.End, r.State());
