@@ -128,6 +128,8 @@ public class GameScene : Scene {
         GameObject high = Obj("HighScore", start);
         Label("Value", high, "0");
         Add<StartScreenUI>(start, s => { s.score_High = high; s.data_Storage = data; });
+        GameObject start_Score = Obj("StartScore", start);
+        Label("Value", start_Score, "0");
         GameObject play = Label("PlayButton", start, "Play");
         GameObject mute_Start = Obj("MuteButton", start);
         Add<Image>(mute_Start);
@@ -197,7 +199,7 @@ public class GameScene : Scene {
         Add<CollectPowerUp>(collect_Line, c => { c.anim_Pick_Up = anim_Pick_Up; c.obst_List = obstacle_List; c.audio_Power_Up = up_Sound; c.audio_Power_Down = down_Sound; c.score_Text = score; c.camera_Main = cam; c.swinger_List = swinger_List; });
         State_Control.camera_Main = cam; State_Control.UI_In_Game = in_Game; State_Control.UI_End_Screen = end; State_Control.UI_Start_Screen = start;
         State_Control.UI_Tutorial_Screen = start_Tutorial; State_Control.tutorial_List = Tutorials; State_Control.game_Controller = controller;
-        State_Control.swinger_List = swinger_List; State_Control.UI_Start_Score = high; State_Control.data_Storage = data; State_Control.music = Music;
+        State_Control.swinger_List = swinger_List; State_Control.UI_Start_Score = start_Score; State_Control.data_Storage = data; State_Control.music = Music;
         State_Control.countDown = Countdown; State_Control.warningFill = warning_Fill; State_Control.ads_Control = ads;
 
         Button("play", play, State_Control.PlayGame);

@@ -13,6 +13,7 @@ public class GameJobTests {
         Assert.Equal(0f, Time.timeScale);
         Assert.True(r.G().Camera.GetComponent<Blur>().enabled);
         Assert.Equal("42", Play.ChildText("HighScore"));
+        Assert.Equal("42", Play.ChildText("StartScore"));
         Assert.Null(GameObject.Find("InGameUI"));
     }
 
@@ -141,6 +142,10 @@ public class GameJobTests {
             Assert.True(next.transform.position.y * r.G().Power_Ups.player_Pos_Current.y <= 0f, "placed in the half away from the player");
             if (i == 5) Assert.Equal(2, Enumerable.Range(0, powerUps.transform.childCount).Count(k => powerUps.transform.GetChild(k).CompareTag("PowerDown")));
             if (i == 5) Assert.Equal("PowerDown", r.TutorialShown().name);
+            if (i == 5) r.Wait(0.02f);
+            if (i == 5) Assert.False(Play.Child(powerUps, "PowerDown").GetComponent<Collider2D>().isTrigger, "a power-down warns first");
+            if (i == 8) r.Wait(0.02f);
+            if (i == 8) Assert.False(Play.Child(powerUps, "PowerUpVortex").transform.GetChild(0).gameObject.activeSelf, "a vortex warns first");
             if (i == 8) Assert.NotNull(Play.Child(powerUps, "PowerUpVortex"));
             if (i == 12) Assert.NotNull(Play.Child(powerUps, "PowerUpFlipper"));
             if (i == 12) Assert.Equal("PowerUpFlipper", r.TutorialShown().name);
@@ -196,6 +201,9 @@ public class GameJobTests {
         r.Do("key escape");
         r.Do("press play");
         Assert.Equal(background.color_List[0], r.G().Camera.backgroundColor);
+        for (int i = 0; i < 10; i++, r.Wait(0.02f)) pc.score_Temp = 10;
+        Assert.Equal(4f, Mathf.Abs(pc.rotation_Vel), 3);
+        Assert.Equal(1.5f, pc.swinger_Death_Time, 3);
     }
 
     [Fact]
