@@ -201,6 +201,7 @@ public class GameJobTests {
         r.Do("key escape");
         r.Do("press play");
         Assert.Equal(background.color_List[0], r.G().Camera.backgroundColor);
+        Assert.Equal(0, GameObject.Find("Obstacles").transform.childCount);
         for (int i = 0; i < 10; i++, r.Wait(0.02f)) pc.score_Temp = 10;
         Assert.Equal(4f, Mathf.Abs(pc.rotation_Vel), 3);
         Assert.Equal(1.5f, pc.swinger_Death_Time, 3);
