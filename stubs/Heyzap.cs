@@ -5,13 +5,12 @@ using System.Collections.Generic;
 namespace Heyzap {
     public static class HeyzapAds {
         public const int FLAG_NO_OPTIONS = 0;
-        public static bool started { get; private set; }
         /// <summary>Host: every ad shown, in order ("video", "interstitial", "incentivized").</summary>
         public static readonly List<string> shown = new List<string>();
         /// <summary>Host: the ad on screen now, or null.</summary>
         public static string onScreen;
 
-        public static void Start(string publisherId, int flags) { started = true; }
+        public static void Start(string publisherId, int flags) { }
 
         internal static bool Show(ref bool available, string kind) {
             if (!available) return false;
@@ -23,7 +22,6 @@ namespace Heyzap {
 
         /// <summary>Clears every ad's state.</summary>
         public static void Reset() {
-            started = false;
             shown.Clear();
             onScreen = null;
             HZBannerAd.position = null;

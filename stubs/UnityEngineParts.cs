@@ -64,7 +64,6 @@ namespace UnityEngine {
     }
 
     public class Camera : Behaviour {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
         public Color backgroundColor;
