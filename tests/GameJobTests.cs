@@ -246,32 +246,23 @@ public class GameJobTests {
         Assert.Equal(StateControl.State.End, r.State());
     }
 
-    static void MoveOntoPlayer(Runner r, string name) {
-        GameObject go = GameObject.Find(name);
-        Vector3 home = go.transform.position;
-        go.transform.position = r.PC().player.transform.position;
-        r.Wait(0.04f);
-        go.transform.position = home;
-        r.Wait(0.04f);
-    }
-
     [Fact]
     public void Job12_BoundaryAndWalls_BoundaryKillsBounceSpeedsUpSecondBounceKills() {
         Runner r = Play.Run();
-        MoveOntoPlayer(r, "WallLeft");
+        r.MoveOntoPlayer("WallLeft");
         Assert.Equal(3.75f, r.PC().rotation_Vel, 3);
         Assert.True(r.G().Bounce_Effect.activeSelf);
         r.Wait(1.6f);
         Assert.Equal(2.5f, r.PC().rotation_Vel, 3);
         Assert.False(r.G().Bounce_Effect.activeSelf);
-        MoveOntoPlayer(r, "WallRight");
+        r.MoveOntoPlayer("WallRight");
         Assert.NotNull(r.PC().player);
-        MoveOntoPlayer(r, "WallLeft");
+        r.MoveOntoPlayer("WallLeft");
         Assert.True(r.PC().player == null);
         r.Wait(1.6f);
         Assert.Equal(StateControl.State.End, r.State());
         r.Do("press replay");
-        MoveOntoPlayer(r, "BoundaryTop");
+        r.MoveOntoPlayer("BoundaryTop");
         Assert.True(r.PC().player == null);
     }
 
@@ -328,12 +319,6 @@ public class GameJobTests {
         Assert.Equal("SoundOn", GameObject.Find("MuteButton").GetComponent<Image>().sprite.name);
     }
 
-    internal static void Crash(Runner r) {
-        MoveOntoPlayer(r, "BoundaryTop");
-        r.Wait(1.6f);
-        Assert.Equal(StateControl.State.End, r.State());
-    }
-
     [Fact]
     public void Job16_Ads_BannerAtStartGameOverAdAfterPause() {
         Runner r = Play.Game(Play.TutorialDone);
@@ -341,16 +326,16 @@ public class GameJobTests {
         Assert.False(HZVideoAd.IsAvailable());
         r.Do("press play");
         Assert.True(HZVideoAd.IsAvailable() && HZInterstitialAd.IsAvailable() && HZIncentivizedAd.IsAvailable());
-        Crash(r);
+        r.Crash();
         Assert.Empty(HeyzapAds.shown);
         r.Wait(61f);
         r.Do("press replay");
-        Crash(r);
+        r.Crash();
         Assert.Equal(new[] { "video" }, HeyzapAds.shown);
         r.Wait(61f);
         r.Do("press replay");
         HZVideoAd.Show();
-        Crash(r);
+        r.Crash();
         Assert.Equal("interstitial", HeyzapAds.shown.Last());
     }
 
@@ -359,8 +344,7 @@ public class GameJobTests {
         Runner r = Play.Game(Play.TutorialDone);
         r.Wait(61f);
         r.Do("press play");
-        for (int i = 0; i < 5; i++) r.Sweep();
-        Crash(r);
+        r.EarnContinue();
         Assert.True(r.G().Continue_Button.activeSelf);
         r.Do("press continue");
         Assert.Equal("incentivized", HeyzapAds.onScreen);
@@ -390,7 +374,7 @@ public class GameJobTests {
         Runner r = Play.Run();
         r.Sweep();
         r.Sweep();
-        Crash(r);
+        r.Crash();
         Assert.Equal("{\"highScore\":2,\"tutNumNotDone\":0}", r.Saved());
         r = Runner.Start("game", Application.persistentDataPath, 1);
         Assert.Equal("2", Play.ChildText("HighScore"));

@@ -68,4 +68,27 @@ static class Play {
     public static void FinishTutorial(this Runner r) {
         for (int i = 0; i < 4; i++) r.Sweep();
     }
+
+    /// <summary>Brings a scene object onto the player for a frame, then puts it back.</summary>
+    public static void MoveOntoPlayer(this Runner r, string name) {
+        GameObject go = GameObject.Find(name);
+        Vector3 home = go.transform.position;
+        go.transform.position = r.PC().player.transform.position;
+        r.Wait(0.04f);
+        go.transform.position = home;
+        r.Wait(0.04f);
+    }
+
+    /// <summary>Ends the run on the top boundary and waits for the end screen.</summary>
+    public static void Crash(this Runner r) {
+        r.MoveOntoPlayer("BoundaryTop");
+        r.Wait(1.6f);
+        Assert.Equal(StateControl.State.End, r.State());
+    }
+
+    /// <summary>Scores the five points a continue needs, then ends the run.</summary>
+    public static void EarnContinue(this Runner r) {
+        for (int i = 0; i < 5; i++) r.Sweep();
+        r.Crash();
+    }
 }

@@ -23,7 +23,7 @@ public class RuleTests {
         r.Sweep();
         r.Sweep();
         File.SetLastWriteTimeUtc(file, new DateTime(2000, 1, 1));
-        GameJobTests.Crash(r);
+        r.Crash();
         for (int i = 0; i < 60; i++, r.Wait(0.02f)) Assert.False(r.G().New_High_Score.activeSelf);
         Assert.Equal(new DateTime(2000, 1, 1), File.GetLastWriteTimeUtc(file));
     }
@@ -53,16 +53,14 @@ public class RuleTests {
         Runner r = Play.Game(Play.TutorialDone);
         r.Wait(61f);
         r.Do("press play");
-        for (int i = 0; i < 5; i++) r.Sweep();
-        GameJobTests.Crash(r);
+        r.EarnContinue();
         r.Do("press continue");
         Assert.Equal("the rewarded ad was closed early", r.Do("ad close"));
         r.Wait(0.5f);
         Assert.Equal(StateControl.State.End, r.State());
         r.Wait(61f);
         r.Do("press replay");
-        for (int i = 0; i < 5; i++) r.Sweep();
-        GameJobTests.Crash(r);
+        r.EarnContinue();
         r.Do("press continue");
         r.Do("ad complete");
         Assert.Equal(StateControl.State.Playing, r.State());
@@ -71,7 +69,7 @@ public class RuleTests {
         r.Do("press pause");
         r.Wait(3.1f);
         if (r.TutorialShown() != null) r.Resume();
-        GameJobTests.Crash(r);
+        r.Crash();
         Assert.False(r.G().Continue_Button.activeSelf);
     }
 
