@@ -110,7 +110,8 @@ public class GameScene : Scene {
         foreach ((string name, float y) in new[] { ("BoundaryTop", 8.4f), ("BoundaryBottom", -8.4f) }) {
             GameObject boundary = Obj(name, null, 0f, y, "Boundary");
             boundary.transform.localEulerAngles = new Vector3(0f, 0f, 90f);
-            Add<CapsuleCollider2D>(boundary, c => { c.isTrigger = true; c.size = new Vector2(0.2f, 10f); });
+            // Reaches well past the walls, so leaving the screen above or below ends the run wherever the player is.
+            Add<CapsuleCollider2D>(boundary, c => { c.isTrigger = true; c.size = new Vector2(0.2f, 50f); });
         }
 
         // The UI.
@@ -189,13 +190,15 @@ public class GameScene : Scene {
             c.powerUp_Start_1 = marks[8]; c.powerUp_Start_2 = marks[9]; c.powerUp_Start_3 = marks[10]; c.powerUp_Start_4 = marks[11];
             c.powerUp_List = power_Ups; c.powerUp_Prefab = power_Up;
         });
+        // The counts bring the tutorials in the order of StateControl.Tutorial: Swinger (score past 4), the vortex
+        // at the 3rd spawned power-up, power-downs every 5th, the first obstacle at the 10th pickup, the flipper at the 12th spawn.
         Power_Ups = Add<SpawnPowerUp>(power_Ups, s => {
             s.spawn_Time = 1f; s.power_Up_Obj = power_Up; s.power_Down_Obj = power_Down; s.power_Up_Vortex_Obj = vortex; s.power_Up_Flipper_Obj = flipper;
             s.width_Bounds = new Vector2(-4f, 4f); s.height_Bounds = new Vector2(-7f, 7f); s.count_Max = 5;
-            s.count_Vortex_Max = s.count_Vortex_Max_Start = 8; s.count_Flipper_Max = s.count_Flipper_Max_Start = 12; s.total_Power_Down_Count = 2;
+            s.count_Vortex_Max = s.count_Vortex_Max_Start = 3; s.count_Flipper_Max = s.count_Flipper_Max_Start = 12; s.total_Power_Down_Count = 2;
             s.stateController = state; s.swinger_List = swinger_List;
         });
-        Obstacles = Add<SpawnObstacles>(obstacle_List, s => { s.obstacle_Obj = obstacle; s.width_Bounds = new Vector2(-3.5f, 3.5f); s.height_Bounds = new Vector2(-6f, 6f); s.count_Max = 3; s.stateController = state; });
+        Obstacles = Add<SpawnObstacles>(obstacle_List, s => { s.obstacle_Obj = obstacle; s.width_Bounds = new Vector2(-3.5f, 3.5f); s.height_Bounds = new Vector2(-6f, 6f); s.count_Max = 10; s.stateController = state; });
         Add<CollectPowerUp>(collect_Line, c => { c.anim_Pick_Up = anim_Pick_Up; c.obst_List = obstacle_List; c.audio_Power_Up = up_Sound; c.audio_Power_Down = down_Sound; c.score_Text = score; c.camera_Main = cam; c.swinger_List = swinger_List; });
         State_Control.camera_Main = cam; State_Control.UI_In_Game = in_Game; State_Control.UI_End_Screen = end; State_Control.UI_Start_Screen = start;
         State_Control.UI_Tutorial_Screen = start_Tutorial; State_Control.tutorial_List = Tutorials; State_Control.game_Controller = controller;

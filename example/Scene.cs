@@ -76,21 +76,21 @@ public abstract class Scene {
 }
 
 /// <summary>
-/// Does the host's part: clears the stand-in, builds a scene, steps frames and turns typed commands into a player's input.
+/// Does the host's part: clears the stand-in, sets the device's screen, builds a scene, steps frames and turns typed commands into a player's input.
 /// </summary>
 public class Runner {
     public readonly Scene Scene;
 
     Runner(Scene scene) { Scene = scene; }
 
-    public static Runner Start(string sceneName, string dataDir, int seed) {
+    public static Runner Start(string sceneName, string dataDir, int seed, int width = 600, int height = 1020) {
         Scene scene = sceneName == "game" ? new GameScene() : sceneName == "demo" ? new DemoScene() : null;
         if (scene == null) throw new ArgumentException("unknown scene: " + sceneName + " (game or demo)");
         Engine.Reset();
         PlayerDataStorage.player_Storage = null;
         UnityEngine.Random.InitState(seed);
-        UnityEngine.Screen.width = 600;
-        UnityEngine.Screen.height = 1020;
+        UnityEngine.Screen.width = width;
+        UnityEngine.Screen.height = height;
         Application.platform = RuntimePlatform.Android;
         Directory.CreateDirectory(dataDir);
         Application.persistentDataPath = dataDir;

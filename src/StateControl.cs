@@ -77,6 +77,10 @@ public class StateControl : MonoBehaviour
         UI_End_Screen.SetActive(false);
         UI_Start_Screen.SetActive(true);
         UI_Tutorial_Screen.SetActive(false);
+        for (int i = 0; i < tutorial_List.transform.childCount; i++)
+        {
+            tutorial_List.transform.GetChild(i).gameObject.SetActive(false);
+        }
 
         UI_Start_Screen.GetComponent<StartScreenUI>().UpdateScore();
 

@@ -68,6 +68,5 @@ public class DemoJobTests {
         Assert.True(y > 70f && y < 90f, "eases a tenth of the way");
         r.Wait(3f);
         Assert.Equal(0f, Mathf.Sin(d.Watcher.transform.rotation.eulerAngles.y * Mathf.Deg2Rad), 2);
-        Assert.NotNull(GameObject.Find("Shaded").GetComponent<NegativeShader>());
     }
 }

@@ -112,14 +112,13 @@ public class GameJobTests {
 
     [Fact]
     public void Job06_TutorialPowerUps_FourSweepsEndImmortalityAndStartSpawning() {
-        Runner r = Play.Run();
+        Runner r = Play.Run(Play.TutorialsAllSeen);
         WaitScore(r, 1);
         Assert.Equal(new Vector3(1f, 3f, 0f), Play.Child(GameObject.Find("PowerUps"), "PowerUp").transform.position);
         Hop(r, 0f, 3f);
         WaitScore(r, 2);
         Hop(r, -2.6f, 4.5f);
         WaitScore(r, 3);
-        if (r.TutorialShown() != null) r.Resume();
         Hop(r, -2.6f, 1.5f);
         WaitScore(r, 4);
         Assert.True(r.G().Swingers.create_Allowed && r.G().Power_Ups.spawn_Allowed);
@@ -132,7 +131,7 @@ public class GameJobTests {
     }
 
     [Fact]
-    public void Job07_PowerUpSpawning_FarHalfBatchesAndSpecialsWithTutorialsOnce() {
+    public void Job07_PowerUpSpawning_FarHalfBatchesAndSpecialsWithTutorialsOnceInOrder() {
         Runner r = Play.Run();
         r.FinishTutorial();
         GameObject powerUps = GameObject.Find("PowerUps");
@@ -144,13 +143,14 @@ public class GameJobTests {
             if (i == 5) Assert.Equal("PowerDown", r.TutorialShown().name);
             if (i == 5) r.Wait(0.02f);
             if (i == 5) Assert.False(Play.Child(powerUps, "PowerDown").GetComponent<Collider2D>().isTrigger, "a power-down warns first");
-            if (i == 8) r.Wait(0.02f);
-            if (i == 8) Assert.False(Play.Child(powerUps, "PowerUpVortex").transform.GetChild(0).gameObject.activeSelf, "a vortex warns first");
-            if (i == 8) Assert.NotNull(Play.Child(powerUps, "PowerUpVortex"));
+            if (i == 3) r.Wait(0.02f);
+            if (i == 3) Assert.False(Play.Child(powerUps, "PowerUpVortex").transform.GetChild(0).gameObject.activeSelf, "a vortex warns first");
             if (i == 12) Assert.NotNull(Play.Child(powerUps, "PowerUpFlipper"));
             if (i == 12) Assert.Equal("PowerUpFlipper", r.TutorialShown().name);
             r.Sweep();
         }
+        Assert.Equal(new[] { "Swinger", "PowerUpVortex", "PowerDown", "Cross", "PowerUpFlipper" }, Play.Resumed);
+        Assert.Contains("\"tutNumNotDone\":5", r.Saved());
     }
 
     static int SweepDelta(Runner r, string tag) {
@@ -225,18 +225,19 @@ public class GameJobTests {
 
     [Fact]
     public void Job11_Obstacles_PlacedShownRemovedAndDeadly() {
-        Runner r = Play.Run();
+        Runner r = Play.Run("{\"highScore\":0,\"tutNumNotDone\":3}");
         GameObject list = GameObject.Find("Obstacles");
+        for (int i = 0; i < 9; i++) r.Sweep();
+        Assert.Equal(0, list.transform.childCount);
         r.Sweep();
-        r.Sweep();
-        r.Sweep();
-        Assert.Contains("\"tutNumNotDone\":1", r.Saved());
+        Assert.Equal(new[] { "Cross" }, Play.Resumed);
         GameObject obstacle = list.transform.GetChild(0).gameObject;
         Assert.False(obstacle.GetComponent<Collider2D>().enabled || obstacle.transform.GetChild(0).gameObject.activeSelf);
         r.Sweep();
         Assert.True(obstacle.GetComponent<Collider2D>().enabled && obstacle.transform.GetChild(1).gameObject.activeSelf);
         for (int i = 0; i < 4; i++) r.Sweep();
         Assert.True(obstacle == null);
+        for (int i = 0; i < 5; i++) r.Sweep();
         obstacle = list.transform.GetChild(0).gameObject;
         r.Sweep();
         obstacle.transform.position = r.PC().player.transform.position;
@@ -262,18 +263,16 @@ public class GameJobTests {
         r.Wait(1.6f);
         Assert.Equal(StateControl.State.End, r.State());
         r.Do("press replay");
-        r.MoveOntoPlayer("BoundaryTop");
-        Assert.True(r.PC().player == null);
+        GameObject.Find("BoundaryTop").transform.position = r.PC().player.transform.position + new Vector3(-7f, 0f, 0f);
+        r.Wait(0.04f);
+        Assert.True(r.PC().player == null, "the boundary reaches past the walls");
     }
 
     [Fact]
     public void Job13_TutorialInPlay_PausesShowsPlayAfterDelayThenCountsDown() {
         Runner r = Play.Run();
-        r.Sweep();
-        r.Sweep();
-        Play.Child(GameObject.Find("PowerUps"), "PowerUp").transform.position = GameObject.Find("CollectLine").transform.position;
-        r.Wait(0.04f);
-        Assert.Equal("Cross", r.TutorialShown().name);
+        r.ReachSwingerTutorial();
+        Assert.Equal("Swinger", r.TutorialShown().name);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("the button ok is not shown", r.Do("press ok"));
         r.Wait(1.5f);
@@ -341,7 +340,7 @@ public class GameJobTests {
 
     [Fact]
     public void Job17_Continue_CompletedRewardedAdContinuesTheRun() {
-        Runner r = Play.Game(Play.TutorialDone);
+        Runner r = Play.Game(Play.TutorialsAllSeen);
         r.Wait(61f);
         r.Do("press play");
         r.EarnContinue();
@@ -362,8 +361,10 @@ public class GameJobTests {
     [Fact]
     public void Job18_BackKey_MenuFromPlayQuitFromStart() {
         Runner r = Play.Run();
+        r.ReachSwingerTutorial();
         r.Do("key escape");
         Assert.Equal(StateControl.State.Start, r.State());
+        Assert.Null(r.TutorialShown());
         Assert.False(Application.quitRequested);
         r.Do("key escape");
         Assert.True(Application.quitRequested);
@@ -383,17 +384,17 @@ public class GameJobTests {
     }
 
     [Fact]
-    public void Job20_ScreenFit_PillarboxesAWideScreen() {
+    public void Job20_ScreenFit_LetterboxesATallScreenPillarboxesAWideOne() {
         Runner r = Play.Game();
         Assert.Equal(1f, r.G().Camera.rect.height, 3);
-        Engine.Reset();
-        UnityEngine.Screen.width = 1020;
-        UnityEngine.Screen.height = 1020;
-        GameScene scene = new GameScene();
-        scene.Build();
-        Engine.Step();
-        Assert.Equal(0.588f, scene.Camera.rect.width, 3);
-        Assert.Equal(0.206f, scene.Camera.rect.x, 3);
+        r = Runner.Start("game", Application.persistentDataPath, 1, 1080, 2340);
+        Assert.Equal(StateControl.State.Start, r.State());
+        Assert.Equal(1f, r.G().Camera.rect.width, 3);
+        Assert.Equal(0.785f, r.G().Camera.rect.height, 3);
+        Assert.Equal(0.108f, r.G().Camera.rect.y, 3);
+        r = Runner.Start("game", Application.persistentDataPath, 1, 1020, 1020);
+        Assert.Equal(0.588f, r.G().Camera.rect.width, 3);
+        Assert.Equal(0.206f, r.G().Camera.rect.x, 3);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,11 +10,15 @@ using Xunit;
 /// <summary>Starts the game as the example does and plays it as a player would.</summary>
 static class Play {
     public const string TutorialDone = "{\"highScore\":0,\"tutNumNotDone\":0}";
+    public const string TutorialsAllSeen = "{\"highScore\":0,\"tutNumNotDone\":5}";
+    /// <summary>The tutorial panels resumed since the game started, in order.</summary>
+    public static readonly List<string> Resumed = new List<string>();
 
     public static Runner Game(string saved = null) {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         if (saved != null) File.WriteAllText(Path.Combine(dir, "PlayerData.dat"), saved);
+        Resumed.Clear();
         return Runner.Start("game", dir, 1);
     }
 
@@ -45,6 +50,7 @@ static class Play {
 
     /// <summary>Waits for the tutorial's play button, presses it and waits out the countdown.</summary>
     public static void Resume(this Runner r) {
+        Resumed.Add(r.TutorialShown().name);
         r.Wait(1.6f);
         Assert.Equal("pressed ok", r.Do("press ok"));
         r.Wait(3.1f);
@@ -67,6 +73,14 @@ static class Play {
     /// <summary>Collects the four tutorial power-ups; the swingers turn mortal.</summary>
     public static void FinishTutorial(this Runner r) {
         for (int i = 0; i < 4; i++) r.Sweep();
+    }
+
+    /// <summary>Scores the fifth point without resuming: the Swinger tutorial shows.</summary>
+    public static void ReachSwingerTutorial(this Runner r) {
+        r.FinishTutorial();
+        r.Wait(0.04f);
+        Child(GameObject.Find("PowerUps"), "PowerUp").transform.position = GameObject.Find("CollectLine").transform.position;
+        r.Wait(0.04f);
     }
 
     /// <summary>Brings a scene object onto the player for a frame, then puts it back.</summary>
