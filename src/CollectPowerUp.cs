@@ -55,9 +55,13 @@ public class CollectPowerUp : MonoBehaviour {
             camera_Main.GetComponent<BloomFlashControl>().InitiateFlash();
 
             // The step passed is score_Current after this pickup. Scores 1 to 3 place the next
-            // tutorial power-up, 4 ends immortality and starts spawning, and higher scores only
-            // enable spawning. Only this tag advances the tutorial.
-            swinger_List.GetComponent<CreateSwingers>().DoTutorial(GameObject.Find("GameController").GetComponent<PlayerController>().score_Current);
+            // tutorial power-up and 4 ends immortality and starts spawning. Only this tag advances
+            // the tutorial, and only while it runs: once spawning is on, power-downs can bring the
+            // score back under 4, and those steps must not run again.
+            if(!swinger_List.GetComponent<CreateSwingers>().create_Allowed)
+            {
+                swinger_List.GetComponent<CreateSwingers>().DoTutorial(GameObject.Find("GameController").GetComponent<PlayerController>().score_Current);
+            }
         }
 
         if(other.CompareTag("PowerUpVortex"))

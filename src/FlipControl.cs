@@ -17,7 +17,7 @@ public class FlipControl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // e.g. duration 2 and frequency 1 give about 12.57 s.
-        duration_Actual = duration * frequency * (Mathf.PI) * 2.0f;
+        duration_Actual = duration / frequency * (Mathf.PI) * 2.0f;
         time_Offset = -1.0f * (duration_Actual + 1.0f);
         angle_Cur = 0.0f;
     }

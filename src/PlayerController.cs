@@ -190,7 +190,7 @@ public class PlayerController : MonoBehaviour {
                     Vector3 vec_Player_2 = -swinger_Current.transform.position + player.transform.position;
                     // The sign term makes the angle between the two vectors signed by whether the
                     // new swinger lies above or below the player relative to the old one.
-                    float sign = vec_Player.y - vec_Player_2.y;
+                    float sign = 1f;
                     if (vec_Player.y < vec_Player_2.y) { sign *= -1f; }
                     float angle_Test = Mathf.Rad2Deg * (Mathf.Acos(Vector3.Dot(vec_Player, vec_Player_2) / (Vector3.Magnitude(vec_Player) * Vector3.Magnitude(vec_Player_2))) * Mathf.Sign(sign));
                     // Direction flips only when the angle falls inside the configured window and
@@ -245,8 +245,8 @@ public class PlayerController : MonoBehaviour {
         float distance = Vector3.Distance(tran_1.position, tran_2.position);
         Vector3 vec = tran_2.position - tran_1.position;
         collect_Line.transform.position = (tran_1.position + tran_2.position) / 2f;
-        // The x scale is fixed at 0.45 while y stretches to the full player-to-swinger distance.
-        collect_Line.transform.localScale = new Vector2(0.45f, distance);
+        // The x scale is collect_Line_Width while y stretches to the full player-to-swinger distance.
+        collect_Line.transform.localScale = new Vector2(collect_Line_Width, distance);
         // The sprite runs along its local y axis, so 90 degrees is added to the direction angle; a
         // vector pointing right gives 90.
         collect_Line.transform.localEulerAngles = new Vector3(0f, 0f, 90f + Mathf.Acos(vec.x / distance) * Mathf.Sign(vec.y) * 180f / Mathf.PI);

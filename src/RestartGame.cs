@@ -81,8 +81,8 @@ public class RestartGame : MonoBehaviour {
         restarting = true;
         time_Offset = Time.time;
         //does not destroy the player instantly
-        GameObject.Find("CollectLine").SetActive(false);
-        GameObject.Find("Selector").SetActive(false);
+        GetComponent<PlayerController>().collect_Line.SetActive(false);
+        GetComponent<PlayerController>().selector.SetActive(false);
     }
 
     //continue playing after ad has been showns

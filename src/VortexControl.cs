@@ -18,7 +18,7 @@ public class VortexControl : MonoBehaviour
     void Start()
     {
         // The effect's length in seconds. With duration 2 and frequency 1 this is 4π ≈ 12.6 s.
-        duration_Actual = (duration * frequency) * Mathf.PI * 2;
+        duration_Actual = (duration / frequency) * Mathf.PI * 2;
         // Sets the offset more than a full length in the past so no vortex runs at startup.
         time_Offset = -1 * (duration_Actual + 1);
     }

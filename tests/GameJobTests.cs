@@ -53,6 +53,13 @@ public class GameJobTests {
         float radius = Vector3.Distance(pc.player.transform.position, target.transform.position);
         r.Wait(1f);
         Assert.Equal(radius, Vector3.Distance(pc.player.transform.position, target.transform.position), 2);
+        // The start swinger lies below the player as seen from the swinger held: the angle is negative, and a negative window flips.
+        pc.inverse_Angle_Min = -180f;
+        pc.inverse_Angle_Max = -90f;
+        while (pc.player.transform.position.y < 3.5f) r.Wait(0.02f);
+        float velocity = pc.rotation_Vel;
+        r.Tap(0f, 0f);
+        Assert.Equal(-velocity, pc.rotation_Vel);
     }
 
     [Fact]
@@ -65,7 +72,12 @@ public class GameJobTests {
         Assert.Contains(swinger.transform.GetChild(0).GetComponent<TextMesh>().text, new[] { "1", "2", "3" });
         Assert.True(swinger.transform.GetChild(0).gameObject.activeSelf);
         if (r.TutorialShown() != null) r.Resume();
+        System.IO.TextWriter error = System.Console.Error;
+        System.IO.StringWriter scriptErrors = new System.IO.StringWriter();
+        System.Console.SetError(scriptErrors);
         r.Wait(1.5f);
+        System.Console.SetError(error);
+        Assert.DoesNotContain("NullReferenceException", scriptErrors.ToString());
         Assert.True(swinger == null && r.PC().player == null);
         Assert.NotNull(GameObject.Find("FlyOffAnim(Clone)"));
         Assert.NotNull(r.G().Death_Sound.lastClip);
@@ -125,6 +137,14 @@ public class GameJobTests {
         r.Wait(0.04f);
         Assert.Equal(12, GameObject.Find("Swingers").transform.childCount);
         Assert.NotNull(Play.Child(GameObject.Find("PowerUps"), "PowerUp"));
+        // Four more bring the power-downs, which take the score back to 0; the next power-up replays no tutorial step.
+        for (int i = 0; i < 4; i++) r.Sweep();
+        r.Sweep("PowerDown");
+        r.Sweep("PowerDown");
+        r.Sweep();
+        r.Wait(0.04f);
+        Assert.Equal(1, r.PC().score_Current);
+        Assert.NotEqual(new Vector3(1f, 3f, 0f), Play.Child(GameObject.Find("PowerUps"), "PowerUp").transform.position);
         GameObject swinger = r.PC().swinger_Current;
         r.Wait(3.1f);
         Assert.True(swinger == null, "the grabbed swinger is mortal now");
