@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 public class CollectPowerUp : MonoBehaviour {
     public GameObject anim_Pick_Up;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System;
 
 public class CountdownUnPause : MonoBehaviour {
     private float time_Offset;
@@ -41,7 +40,7 @@ public class CountdownUnPause : MonoBehaviour {
         if(counting)
         {
             // The cast truncates, so the +1 shows 3, 2, 1: e.g. 2.4 s left shows 3.
-            System.Int32 num = (Int32) (time_Countdown - (Time.realtimeSinceStartup - time_Offset)) + 1;
+            int num = (int) (time_Countdown - (Time.realtimeSinceStartup - time_Offset)) + 1;
             GetComponent<Text>().text = num.ToString();
             counting = time_Countdown - (Time.realtimeSinceStartup - time_Offset) > 0 ? true : false;
             if(!counting)

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using System;
 
 public class DestroyAfterClick : MonoBehaviour {
     public float death_Time;
@@ -37,7 +35,7 @@ public class DestroyAfterClick : MonoBehaviour {
             transform.GetChild(1).GetComponent<SpriteRenderer>().color = new Color(255, 0, 0, 255);
             transform.GetChild(0).gameObject.active = true;
             // Counts half-seconds: 1.3 s left gives floor(2.6) + 1 = 3.
-            System.Int32 num = Mathf.FloorToInt((time_Offset + death_Time - Time.time) * 2.0f) + 1;
+            int num = Mathf.FloorToInt((time_Offset + death_Time - Time.time) * 2.0f) + 1;
             transform.GetChild(0).GetComponent<MeshRenderer>().GetComponent<TextMesh>().text = num.ToString();
             transform.GetChild(0).gameObject.GetComponent<MeshRenderer>().sortingOrder = 20;
             transform.GetChild(0).gameObject.GetComponent<MeshRenderer>().sortingLayerName = "Warning Num";

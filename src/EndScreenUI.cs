@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,9 +34,7 @@ public class EndScreenUI : MonoBehaviour {
     public void setScore(int newScore)
     {
         score_Current.transform.GetChild(0).GetComponent<Text>().text = newScore.ToString();
-        Int32 highScore;
-        
-        highScore = data_Storage.GetComponent<PlayerDataStorage>().getHighScore();
+        int highScore = data_Storage.GetComponent<PlayerDataStorage>().getHighScore();
         new_High_Score = false;
         // Strictly greater: tying the high score neither saves it nor shows the message.
         if(newScore > highScore)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Runs the death delay, the trip to the end screen, a full restart and a continue with kept score.

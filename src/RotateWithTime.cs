@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Sets the z angle from total time; a frequency of 90 turns a quarter circle per second.

@@ -156,8 +156,3 @@ namespace UnityEngine {
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
     }
 }
-
-namespace UnityEngine.SceneManagement {
-    // The game names this namespace; it calls nothing in it.
-    public static class SceneManager { }
-}
