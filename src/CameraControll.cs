@@ -15,7 +15,7 @@ public class CameraControll : MonoBehaviour {
         Camera cam = GetComponent<Camera>();
 
         float target_ratio = 0.5882353f;
-        float window_ratio = (float)Screen.width / (float)Screen.height;
+        float window_ratio = width / height;
         float scale_height = window_ratio / target_ratio;
 
         // Below 1 the screen is narrower than the target, so the height shrinks: e.g. scale_height

@@ -42,7 +42,7 @@ public class CountdownUnPause : MonoBehaviour {
             // The cast truncates, so the +1 shows 3, 2, 1: e.g. 2.4 s left shows 3.
             int num = (int) (time_Countdown - (Time.realtimeSinceStartup - time_Offset)) + 1;
             GetComponent<Text>().text = num.ToString();
-            counting = time_Countdown - (Time.realtimeSinceStartup - time_Offset) > 0 ? true : false;
+            counting = time_Countdown - (Time.realtimeSinceStartup - time_Offset) > 0;
             if(!counting)
             {
                 GetComponent<Text>().text = string.Empty;

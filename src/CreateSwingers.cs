@@ -92,7 +92,7 @@ public class CreateSwingers : MonoBehaviour {
             // child.
             while (valid)
             {
-                spawnPoint = new Vector2(Random.Range(width_Vec.x, width_Vec.y), Random.Range(height_Vec.x, height_Vec.y)); ;
+                spawnPoint = new Vector2(Random.Range(width_Vec.x, width_Vec.y), Random.Range(height_Vec.x, height_Vec.y));
                 valid = false;
                 
                 for(int j=0; j<transform.childCount; j++)

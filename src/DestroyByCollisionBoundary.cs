@@ -42,9 +42,6 @@ public class DestroyByCollisionBoundary : MonoBehaviour {
 
         if (other.CompareTag("Boundary"))
         {
-            float offset_y = 0f;
-            Vector3 pos = transform.position;
-            
             Instantiate(anim_Death_Boundary, transform.position, Quaternion.identity);
             Destroy(gameObject);
 

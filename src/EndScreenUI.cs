@@ -59,10 +59,9 @@ public class EndScreenUI : MonoBehaviour {
             return;
         }
 
-        float pulse;
         // The message shows on the positive half of a period of 2π/6, about 0.52 s on and 0.52 s
         // off.
-        pulse = Mathf.Sin(Time.time * 6.0f);
+        float pulse = Mathf.Sin(Time.time * 6.0f);
 
         if (pulse > 0.0f)
         {

@@ -40,13 +40,12 @@ public class FlipControl : MonoBehaviour {
         if(Time.time - time_Offset >= duration_Actual)
         {
             GetComponent<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>().enabled = false;
-            transform.localEulerAngles = new Vector3(0, 0, 0);
+            transform.localEulerAngles = Vector3.zero;
             GetComponent<UnityStandardAssets.ImageEffects.MotionBlur>().enabled = false;
             return;
         }
 
-        float sin;
-        sin = Mathf.Sin((Time.time - time_Offset)*frequency);
+        float sin = Mathf.Sin((Time.time - time_Offset)*frequency);
 
         // Positive half-wave turns toward 180 at flip_Speed degrees per second; negative half-wave
         // turns back to 0. Each half lasts π/frequency seconds.
@@ -86,8 +85,8 @@ public class FlipControl : MonoBehaviour {
     {
         GetComponent<UnityStandardAssets.ImageEffects.MotionBlur>().enabled = false;
         GetComponent<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>().enabled = false;
-        transform.localEulerAngles = new Vector3(0, 0, 0);
+        transform.localEulerAngles = Vector3.zero;
         // Pushes the window into the past so DoFlip stays idle; angle_Cur is not reset.
-        time_Offset = time_Offset = -1.0f * (duration_Actual + 1.0f);
+        time_Offset = -1.0f * (duration_Actual + 1.0f);
     }
 }

@@ -20,10 +20,10 @@ public class PauseGame : MonoBehaviour {
     /// </summary>
     public void TogglePause() {
         if (paused) {
-            UnityEngine.Time.timeScale = 1.0f;
+            Time.timeScale = 1.0f;
             paused = false;
         } else {
-            UnityEngine.Time.timeScale = 0.0f;
+            Time.timeScale = 0.0f;
             paused = true;
         }
     }

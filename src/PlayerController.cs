@@ -130,7 +130,7 @@ public class PlayerController : MonoBehaviour {
         trajectory.transform.position = center_Vec;
         // The trajectory ring scales with the ratio to the starting radius; at twice the start
         // distance it draws at scale 2.
-        trajectory.transform.localScale = new Vector3(1f, 1f, 1f) * distance / distance_Start;
+        trajectory.transform.localScale = Vector3.one * distance / distance_Start;
         //mouse adjucent selector
         SetSelector();
         //power up line
@@ -249,7 +249,7 @@ public class PlayerController : MonoBehaviour {
         collect_Line.transform.localScale = new Vector2(collect_Line_Width, distance);
         // The sprite runs along its local y axis, so 90 degrees is added to the direction angle; a
         // vector pointing right gives 90.
-        collect_Line.transform.localEulerAngles = new Vector3(0f, 0f, 90f + Mathf.Acos(vec.x / distance) * Mathf.Sign(vec.y) * 180f / Mathf.PI);
+        collect_Line.transform.localEulerAngles = new Vector3(0f, 0f, 90f + Mathf.Acos(vec.x / distance) * Mathf.Sign(vec.y) * Mathf.Rad2Deg);
     }
 
     //sets the selector to display when a player is not about to die
@@ -275,7 +275,7 @@ public class PlayerController : MonoBehaviour {
     //resets physics of controller to start only when no swinger is selected
     public void Reset() { 
         Destroy(player.gameObject);
-        player = (GameObject)Instantiate(player_Prefab, player_Start_Pos, Quaternion.identity);
+        player = Instantiate(player_Prefab, player_Start_Pos, Quaternion.identity);
         // The radius is recomputed from the new swinger; angle_Current stays at 0 while
         // angle_Start is recomputed, so both must agree with the start position.
         angle_Start = 0f;
@@ -355,7 +355,7 @@ public class PlayerController : MonoBehaviour {
         //reinitiate physics
         score_Current = newScore;
         Destroy(player.gameObject);
-        player = (GameObject)Instantiate(player_Prefab, player_Start_Pos, Quaternion.identity);
+        player = Instantiate(player_Prefab, player_Start_Pos, Quaternion.identity);
         angle_Start = 0f;
         angle_Current = 0f;
         time_Offset = Time.time;

@@ -47,7 +47,7 @@ public class RestartGame : MonoBehaviour {
             Destroy(swinger_List.transform.GetChild(i).gameObject);
         }
         //recreate a new start up swinger so that we are not constantly updating the current one's display
-        GameObject new_Swinger = Instantiate(swinger_Start, new Vector3(0f, 0f, 0f), Quaternion.identity);
+        GameObject new_Swinger = Instantiate(swinger_Start, Vector3.zero, Quaternion.identity);
         new_Swinger.transform.parent = swinger_List.transform;
         // The fresh start swinger is made immortal on restart; the continue path leaves it mortal.
         new_Swinger.GetComponent<DestroyAfterClick>().SetImmortal(true);
@@ -91,7 +91,7 @@ public class RestartGame : MonoBehaviour {
             Destroy(swinger_List.transform.GetChild(i).gameObject);
         }
         //recreate a new start up swinger so that we are not constantly updating the current one's display
-        GameObject new_Swinger = Instantiate(swinger_Start, new Vector3(0f, 0f, 0f), Quaternion.identity);
+        GameObject new_Swinger = Instantiate(swinger_Start, Vector3.zero, Quaternion.identity);
         new_Swinger.transform.parent = swinger_List.transform;
         GetComponent<PlayerController>().swinger_Current = new_Swinger;
         // PlayerController.ContinuePlaying reads swinger_Current, so it must be set first.

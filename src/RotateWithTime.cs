@@ -14,8 +14,7 @@ public class RotateWithTime : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 rot = new Vector3(0f, 0f, 0f);
-        rot = transform.localEulerAngles;
+        Vector3 rot = transform.localEulerAngles;
         // Based on scaled time, so rotation stops during pause.
         rot.z = Time.time * frequency;
         transform.localEulerAngles = rot;

@@ -47,10 +47,10 @@ public class ScoreAnim : MonoBehaviour {
         if (animation_Now && Time.time - time_Offset < anim_Time) {
             // The shifted sine goes 0 to 2 and back once over anim_Time, so scale peaks at 1 +
             // mod*anim_Size midway.
-            transform.localScale = new Vector3(1f, 1f, 1f) * (1.0f + mod * anim_Size * 0.5f * (1.0f + Mathf.Sin(2f * Mathf.PI / anim_Time * (Time.time - time_Offset) - Mathf.PI / 2f)));
+            transform.localScale = Vector3.one * (1.0f + mod * anim_Size * 0.5f * (1.0f + Mathf.Sin(2f * Mathf.PI / anim_Time * (Time.time - time_Offset) - Mathf.PI / 2f)));
         } else {
             animation_Now = false;
-            transform.localScale = new Vector3(1f, 1f, 1f);
+            transform.localScale = Vector3.one;
             transform.GetChild(0).GetComponent<Text>().color = color_Norm;
         }
     }

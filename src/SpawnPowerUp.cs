@@ -13,7 +13,7 @@ public class SpawnPowerUp : MonoBehaviour
     public GameObject power_Up_Flipper_Obj;
     public Vector2 width_Bounds;
     public Vector2 height_Bounds;
-    public Vector2 player_Pos_Current = new Vector2(0, 0);
+    public Vector2 player_Pos_Current = Vector2.zero;
     public float time_Offset;
     public int count_Max;
     public int count_Current;

@@ -64,6 +64,6 @@ public class VortexControl : MonoBehaviour
         music.GetComponent<AudioSource>().pitch = 1;
         vortex_Active = false;
         // Pushes the offset back so the next DoVortex call treats the effect as finished.
-        time_Offset = time_Offset = -1 * (duration_Actual + 1);
+        time_Offset = -1 * (duration_Actual + 1);
     }
 }

@@ -25,7 +25,7 @@ public class WallCollision : MonoBehaviour
     {
         if(other.CompareTag("Player"))
         {
-            GameObject temp_Anim = Instantiate(anim_Bounce);
+            Instantiate(anim_Bounce);
             GameObject.Find("GameController").GetComponent<PlayerController>().DoBounceSpeedUp(true);
             
         }
