@@ -85,15 +85,15 @@ public class CreateSwingers : MonoBehaviour {
         {
             float dist = 0;
             Vector2 spawnPoint = new Vector2(1.0f, 1.0f);
-            bool valid = true;
+            bool too_Close = true;
 
-            // valid means "too close, try again". There is no retry limit, so the area from
-            // width_Vec and height_Vec must leave room for points distance_Min apart from every
-            // child.
-            while (valid)
+            // A point too close to a child is drawn again. There is no retry limit, so the area
+            // from width_Vec and height_Vec must leave room for points distance_Min apart from
+            // every child.
+            while (too_Close)
             {
                 spawnPoint = new Vector2(Random.Range(width_Vec.x, width_Vec.y), Random.Range(height_Vec.x, height_Vec.y));
-                valid = false;
+                too_Close = false;
                 
                 for(int j=0; j<transform.childCount; j++)
                 {
@@ -102,7 +102,7 @@ public class CreateSwingers : MonoBehaviour {
                     dist = Mathf.Sqrt(Mathf.Pow(spawnPoint.x - pos.x, 2f) + Mathf.Pow(spawnPoint.y - pos.y, 2f));
                     if(dist < distance_Min)
                     {
-                        valid = true;
+                        too_Close = true;
                         break;
                     }
                 }

@@ -15,7 +15,7 @@ public class InitializeAds : MonoBehaviour {
     public int score_High;
 
     private float time_Offset;
-    private float time_Offset_1;
+    private float time_Offset_Reward;
 
     private bool reward_Shown;
 
@@ -27,7 +27,7 @@ public class InitializeAds : MonoBehaviour {
         ShowBannerAd();
         // Both timers start here, so the first ad of each kind waits the full pause.
         time_Offset = Time.realtimeSinceStartup;
-        time_Offset_1 = Time.realtimeSinceStartup;
+        time_Offset_Reward = Time.realtimeSinceStartup;
 	}
 	
 	// Update is called once per frame
@@ -95,7 +95,7 @@ public class InitializeAds : MonoBehaviour {
         if (!show_Reward_Ad)
             return false;
 
-        if (Time.realtimeSinceStartup - time_Offset_1 <= reward_Pause_Time * 60.0f)
+        if (Time.realtimeSinceStartup - time_Offset_Reward <= reward_Pause_Time * 60.0f)
             return false;
 
         // e.g. a high score of 40 requires at least 6, and the next check also requires at least
@@ -112,7 +112,7 @@ public class InitializeAds : MonoBehaviour {
     public void ShowRewardAd()
     {
         // The pause restarts when the ad is shown, whether or not it is completed.
-        time_Offset_1 = Time.realtimeSinceStartup;
+        time_Offset_Reward = Time.realtimeSinceStartup;
 
         HZIncentivizedAd.Show();
 

@@ -186,16 +186,16 @@ public class PlayerController : MonoBehaviour {
                 dis = Vector3.Distance(pos, mouse_Pos);
                 if (dis < distance_Select) {
                     //calculate inverse angle
-                    Vector3 vec_Player = -swinger_Current.transform.position + swinger_List.transform.GetChild(i).transform.position;
-                    Vector3 vec_Player_2 = -swinger_Current.transform.position + player.transform.position;
+                    Vector3 vec_Swinger_New = -swinger_Current.transform.position + swinger_List.transform.GetChild(i).transform.position;
+                    Vector3 vec_Player = -swinger_Current.transform.position + player.transform.position;
                     // The sign term makes the angle between the two vectors signed by whether the
                     // new swinger lies above or below the player relative to the old one.
                     float sign = 1f;
-                    if (vec_Player.y < vec_Player_2.y) { sign *= -1f; }
-                    float angle_Test = Mathf.Rad2Deg * (Mathf.Acos(Vector3.Dot(vec_Player, vec_Player_2) / (Vector3.Magnitude(vec_Player) * Vector3.Magnitude(vec_Player_2))) * Mathf.Sign(sign));
+                    if (vec_Swinger_New.y < vec_Player.y) { sign *= -1f; }
+                    float angle_Test = Mathf.Rad2Deg * (Mathf.Acos(Vector3.Dot(vec_Swinger_New, vec_Player) / (Vector3.Magnitude(vec_Swinger_New) * Vector3.Magnitude(vec_Player))) * Mathf.Sign(sign));
                     // Direction flips only when the angle falls inside the configured window and
                     // the new swinger is farther than the player from the old one.
-                    if (angle_Test <= inverse_Angle_Max && angle_Test >= inverse_Angle_Min && Vector3.Magnitude(vec_Player) > Vector3.Magnitude(vec_Player_2)) {
+                    if (angle_Test <= inverse_Angle_Max && angle_Test >= inverse_Angle_Min && Vector3.Magnitude(vec_Swinger_New) > Vector3.Magnitude(vec_Player)) {
                         rotation_Vel *= -1f;
                     }
                     //set player values
@@ -236,15 +236,15 @@ public class PlayerController : MonoBehaviour {
             return;
         }
         //scale below
-        Transform tran_1 = this.player.transform;
-        Transform tran_2 = this.swinger_Current.transform;
+        Transform tran_Player = this.player.transform;
+        Transform tran_Swinger = this.swinger_Current.transform;
         LineRenderer line_Renderer = collect_Line.GetComponent<LineRenderer>();
         CapsuleCollider2D line_Coll = collect_Line.GetComponent<CapsuleCollider2D>();
         //calculates the scaling for the line
         //force x to a fixed width, stretch y to the distance
-        float distance = Vector3.Distance(tran_1.position, tran_2.position);
-        Vector3 vec = tran_2.position - tran_1.position;
-        collect_Line.transform.position = (tran_1.position + tran_2.position) / 2f;
+        float distance = Vector3.Distance(tran_Player.position, tran_Swinger.position);
+        Vector3 vec = tran_Swinger.position - tran_Player.position;
+        collect_Line.transform.position = (tran_Player.position + tran_Swinger.position) / 2f;
         // The x scale is collect_Line_Width while y stretches to the full player-to-swinger distance.
         collect_Line.transform.localScale = new Vector2(collect_Line_Width, distance);
         // The sprite runs along its local y axis, so 90 degrees is added to the direction angle; a
